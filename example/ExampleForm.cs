@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using BelneLia.ATULogger;
-
 namespace BelneLia.ATULogger.Example
 {
 	// Does a host program's part: a status bar for the logger, buttons that log, a menu for the log and help.
