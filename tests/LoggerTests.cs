@@ -106,11 +106,20 @@ namespace ATULogger.Tests
 		{
 			Assert.Empty(Log("note", ERR_SEVERITY.Info));
 			Assert.Empty(Log("odd", ERR_SEVERITY.Warning));
+			// a timer logs while the error box is shown
+			Timer tmLog = new Timer { Interval = 100 };
+			tmLog.Tick += (s, e) =>
+			{
+				tmLog.Stop();
+				mdLog("timer", "meanwhile", ERR_SEVERITY.Info);
+			};
+			tmLog.Start();
 			Assert.Equal(new[] { "Error" }, Log("broken", ERR_SEVERITY.Severe));
-			string[] lines = File.ReadAllLines(sLog).Reverse().Take(3).Reverse().ToArray();
+			string[] lines = File.ReadAllLines(sLog).Reverse().Take(4).Reverse().ToArray();
 			Assert.EndsWith(" [ ]sender: note", lines[0]);
 			Assert.EndsWith(" [W]sender: odd", lines[1]);
 			Assert.EndsWith(" [E]sender: broken", lines[2]);
+			Assert.EndsWith(" [ ]timer: meanwhile", lines[3]);
 		}
 	}
 }

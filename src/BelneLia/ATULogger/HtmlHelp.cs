@@ -47,6 +47,10 @@ namespace BelneLia.ATULogger
 					Console.WriteLine("Unable to retrieve html help registry keys");
 					return;
 				}
+				finally
+				{
+					AUUsrDataRegKey.Close();
+				}
 
 				// Runs only after both registry values were read, so help root and extractor are
 				// never null here.

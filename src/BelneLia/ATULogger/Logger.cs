@@ -132,30 +132,37 @@ namespace BelneLia.ATULogger
 
 			//open log file for each entry, to flush AND allow access to the logfile while program is still running 
 			StreamWriter swLogFile = new StreamWriter(sLogFileLocation, true);
-			switch (sev)
+			try
 			{
-				case ERR_SEVERITY.Ok:
-				case ERR_SEVERITY.Info:
-					LogMsg = System.DateTime.Now.ToString() + " [ ]";
-					swLogFile.WriteLine(LogMsg + sender.ToString() + ": " + msg);
-					break;
-				case ERR_SEVERITY.Warning:
-					LogMsg = System.DateTime.Now.ToString() + " [W]";
-					swLogFile.WriteLine(LogMsg + sender.ToString() + ": " + msg);
-					break;
-				// Severe and Critical messages both write an [E] entry and show a modal error box,
-				// which blocks the calling thread until it is dismissed.
-				case ERR_SEVERITY.Severe:
-				case ERR_SEVERITY.Critical:
-					LogMsg = System.DateTime.Now.ToString() + " [E]";
-					swLogFile.WriteLine(LogMsg + sender.ToString() + ": " + msg);
-					//pop up a dialog, so the user gets immediate feedback
-					MessageBox.Show(msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					break;
+				switch (sev)
+				{
+					case ERR_SEVERITY.Ok:
+					case ERR_SEVERITY.Info:
+						LogMsg = System.DateTime.Now.ToString() + " [ ]";
+						swLogFile.WriteLine(LogMsg + sender.ToString() + ": " + msg);
+						break;
+					case ERR_SEVERITY.Warning:
+						LogMsg = System.DateTime.Now.ToString() + " [W]";
+						swLogFile.WriteLine(LogMsg + sender.ToString() + ": " + msg);
+						break;
+					// Severe and Critical messages both write an [E] entry and show a modal error box,
+					// which blocks the calling thread until it is dismissed.
+					case ERR_SEVERITY.Severe:
+					case ERR_SEVERITY.Critical:
+						LogMsg = System.DateTime.Now.ToString() + " [E]";
+						swLogFile.WriteLine(LogMsg + sender.ToString() + ": " + msg);
+						//close the logfile before the dialog, so that messages logged while it is shown can open it
+						swLogFile.Close();
+						//pop up a dialog, so the user gets immediate feedback
+						MessageBox.Show(msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						break;
+				}
 			}
-
-			//open & close logfile with every entry, to assure flushing and access while software is still running
-			swLogFile.Close();
+			finally
+			{
+				//open & close logfile with every entry, to assure flushing and access while software is still running
+				swLogFile.Close();
+			}
 		}
 
 		/// <summary>
