@@ -102,7 +102,7 @@ namespace BelneLia.ATULogger
 			string LogMsg = "";
 
 			//set the maximum severity of logged messages, for reflection in the UI (only clear this on "View last error log...")
-			if ((int)sev > (int)dmesMaximumSeverity)
+			if (sev > dmesMaximumSeverity)
 			{
 				dmesMaximumSeverity = sev;
 			}
